@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// First turns toward secondcam, then, once the turn latches, follows secondcam2 in both rotation
+/// and position while the game runs.
+/// </summary>
+public class camera_povorot : MonoBehaviour {
+
+	public Transform secondcam, secondcam2;
+	public GameObject zombies;
+	public float speed;
+	bool b1=true;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (playergo.start) {
+			
+			if (b1) {
+				transform.rotation = Quaternion.Lerp (transform.rotation,secondcam.rotation,speed);	
+			}
+			// The quaternion y component must hit exactly -1 to switch phases; after that b1 stays
+			// false.
+			if (transform.rotation.y==-1.0f || !b1) {
+				b1=false;
+				transform.rotation = Quaternion.Lerp (transform.rotation,secondcam2.rotation,speed);	
+				transform.position = Vector3.Lerp(transform.position,secondcam2.position,speed);
+			}
+			
+		}
+
+		// On game over the camera turns back toward secondcam unless a fight is in progress.
+		if(playergo.gameover && !playergo.fight)
+		{    
+			transform.rotation = Quaternion.Lerp (transform.rotation,secondcam.rotation,speed);		
+		}
+		
+		
+
+	}
+
+}
