@@ -76,7 +76,7 @@ public class interfacecontrol : MonoBehaviour {
 		powerups.multiplier2level = PlayerPrefs.GetInt ("multiplier2level",0);
 		playergo.money=PlayerPrefs.GetInt("money",0);
 		playergo.record=PlayerPrefs.GetInt("record",0);
-		playergo.ch1have=PlayerPrefs.GetInt("ch1have",0);
+		playergo.ch1have=PlayerPrefs.GetInt("ch1have",1);
 		playergo.ch2have=PlayerPrefs.GetInt("ch2have",0);
 		playergo.ch3have=PlayerPrefs.GetInt("ch3have",0);
 		playergo.ch4have=PlayerPrefs.GetInt("ch4have",0);

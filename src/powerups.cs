@@ -274,7 +274,10 @@ public class powerups : MonoBehaviour
 
     void save()
     {
-        
+        PlayerPrefs.SetInt("money",playergo.money);
+        PlayerPrefs.SetInt("magnetlevel",magnetlevel);
+        PlayerPrefs.SetInt("multiplierlevel",multiplierlevel);
+        PlayerPrefs.SetInt("multiplier2level",multiplier2level);
     }
     
 

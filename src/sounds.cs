@@ -85,7 +85,7 @@ public class sounds : MonoBehaviour
             fightudarsoundb = false;
             if(playergo.soundsON_OFF == 1){fightUdarSound();}
         }    
-        if(playergo.soundsON_OFF == 1){menuThemeSound();}
+        menuThemeSound();
         // & binds tighter than ||, so this plays during a run when the theme is not yet playing,
         // or after the menu when the run has stopped.
         if(playergo.soundsON_OFF == 1 && playergo.start &!playthemeobj.GetComponent<AudioSource>().isPlaying || playergo.soundsON_OFF == 1 && !playergo.start && !playergo.menu){playThemeSound();}
