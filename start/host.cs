@@ -98,9 +98,9 @@ public static class host
 		}
 		Console.WriteLine(FormattableString.Invariant($"start {playergo.start} gameover {playergo.gameover} fight {playergo.fight} score {playergo.score} money {playergo.money} lives {playergo.lives} hp {playergo.hp} level {playergo.level} xp {playergo.xp} character {characters.selectedcharecter} cell {control.playerposition} position {scene.player.transform.position}"));
 		Console.WriteLine("power-ups:" + (playergo.MAGNETb ? " magnet" : "") + (playergo.MULTIPLIERb ? " multiplier" : "") + (playergo.MULTIPLIER2b ? " multiplier2" : ""));
-		// The world that moves toward the player: where each block and coin is, and the span of the rest.
+		// The world that moves toward the player: where each block, coin and power-up is, and the span of the rest.
 		var moving = shown.Where(o => o.GetComponent<fall>() != null).GroupBy(o => o.name);
 		Console.WriteLine("world: " + string.Join(", ", moving.Select(g => FormattableString.Invariant($"{g.Key} x{g.Count()} z {g.Min(o => o.transform.position.z):0.0}..{g.Max(o => o.transform.position.z):0.0}"))));
-		Console.WriteLine("ahead: " + string.Join(" ", shown.Where(o => o.tag == "block" || o.tag == "pill").Select(o => o.tag + o.transform.position)));
+		Console.WriteLine("ahead: " + string.Join(" ", shown.Where(o => o.tag == "block" || o.tag == "pill" || o.tag.StartsWith("powerup")).Select(o => o.tag + o.transform.position)));
 	}
 }
