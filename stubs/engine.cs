@@ -15,7 +15,7 @@ namespace UnityEngine
 		internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public int at; }
 
 		public static List<GameObject> objects = new List<GameObject>();
-		public static int frame;
+		internal static int frame;
 		internal static List<Routine> routines = new List<Routine>();
 		static List<GameObject> doomed = new List<GameObject>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
