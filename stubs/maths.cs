@@ -73,10 +73,8 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Color
-	{
-		public float r, g, b, a;
-	}
+	/// <summary>Only declared by src/, never read.</summary>
+	public struct Color { }
 
 	public static class Mathf
 	{
