@@ -195,7 +195,7 @@ public class abilities : MonoBehaviour
             }
             else
             {
-                StopCoroutine(ab2met());
+                yield break;
             }
 
             yield return new WaitForSeconds(0.05f);

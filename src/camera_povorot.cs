@@ -23,9 +23,9 @@ public class camera_povorot : MonoBehaviour {
 			if (b1) {
 				transform.rotation = Quaternion.Lerp (transform.rotation,secondcam.rotation,speed);	
 			}
-			// The quaternion y component must hit exactly -1 to switch phases; after that b1 stays
-			// false.
-			if (transform.rotation.y==-1.0f || !b1) {
+			// Phases switch once the quaternion y component nears -1 or +1 (the same half turn); after
+			// that b1 stays false.
+			if (Mathf.Abs(transform.rotation.y)>=0.9999f || !b1) {
 				b1=false;
 				transform.rotation = Quaternion.Lerp (transform.rotation,secondcam2.rotation,speed);	
 				transform.position = Vector3.Lerp(transform.position,secondcam2.position,speed);

@@ -59,8 +59,8 @@ public class fighter : MonoBehaviour {
         if (playergo.fight)
         {
             playergo.hp -= 3;
-            // Pressing again while a projectile is in flight replaces this reference, and the
-            // older one is no longer moved or destroyed here.
+            // A new throw replaces the projectile still in flight on this side.
+            Destroy(b1);
             b1 = Instantiate(brain);
             b1.transform.position = handr.transform.position;
         }
@@ -70,6 +70,7 @@ public class fighter : MonoBehaviour {
         if (playergo.fight)
         {
             playergo.hp -= 3;
+            Destroy(b2);
             b2 = Instantiate(brain);
             b2.transform.position = handl.transform.position;
         }

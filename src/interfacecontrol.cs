@@ -134,10 +134,7 @@ public class interfacecontrol : MonoBehaviour {
 				money2 = playergo.score/50*playergo.level;
 				money3 = playergo.level*5;
 			}
-			// A zero score starts no tally, so TOMENU never appears from this path.
-			if (score2!=0){
 			StartCoroutine(podschet ());
-			}
 			playergo.begingameover=false;
 			experience.SetActive(true);
 		}
@@ -150,9 +147,8 @@ public class interfacecontrol : MonoBehaviour {
 			PAUSE.SetActive(false);
 			ABILITIES.SetActive(false);
 		}
-		// While not playing (menu or pause) the selected character's ability icon and life count
-		// are reapplied every frame.
-		if (!playergo.start){
+		// In the menu the selected character's ability icon and life count are reapplied every frame.
+		if (!playergo.start && playergo.menu){
 			if (characters.selectedcharecter==1){
 				abilities[0].SetActive(true);
 				playergo.lives=1;

@@ -49,6 +49,7 @@ public class playergo : MonoBehaviour
         MULTIPLIERb = false;
         MULTIPLIER2b = false;
         // Shows the stored character and sets selectedcharecter before anything reads it.
+        characters.character = characters.selectedcharecter;
         choosech();
         moneytxt.GetComponent<Text>().text = newbalance(money);
         // Lets shet start spawning obstacles only after setup is done.
@@ -199,10 +200,10 @@ public class playergo : MonoBehaviour
     /// Called once per physics step; three counters drive difficulty, obstacle spawns and score.
     /// </summary>
     void shet(){
-        // Every 161 steps the obstacle spawn interval shrinks by one, from 100 down; it has no
-        // lower bound.
+        // Every 161 running steps the obstacle spawn interval shrinks by one, from 100 down; it has
+        // no lower bound.
         if(sheta<160){
-            sheta++;
+            if(start){sheta++;}
         }else{
             shetb2--;
             sheta = 0;   
@@ -216,18 +217,16 @@ public class playergo : MonoBehaviour
                 int r = UnityEngine.Random.Range(0, 25);
                 // Each power-up needs its own r value plus a further 69% roll (values 31..99).
                 if(r==5 && powerups.magnetlevel != 0 && !MAGNETb && UnityEngine.Random.Range(0, 100) > 30){
-                    Instantiate(MAGNET);
-                    // This sets the position of the prefab asset, so it applies to the next
-                    // instance, not the one just spawned.
-                    MAGNET.transform.position = new Vector3(3.9f, 1.5f, 94.7f);
+                    GameObject newpowerup = Instantiate(MAGNET);
+                    newpowerup.transform.position = new Vector3(3.9f, 1.5f, 94.7f);
                 }
                 if(r==0 && !MULTIPLIERb && powerups.multiplierlevel != 0 && UnityEngine.Random.Range(0, 100) > 30){
-                    Instantiate(MULTIPLIER);
-                    MULTIPLIER.transform.position = new Vector3(-3.5f, 0.8f, 103f);
+                    GameObject newpowerup = Instantiate(MULTIPLIER);
+                    newpowerup.transform.position = new Vector3(-3.5f, 0.8f, 103f);
                 }
                 if(r==23 && !MULTIPLIER2b && powerups.multiplier2level != 0 && UnityEngine.Random.Range(0, 100) > 30){
-                    Instantiate(MULTIPLIER2);
-                    MULTIPLIER2.transform.position = new Vector3(0, 0.8f, 100f);
+                    GameObject newpowerup = Instantiate(MULTIPLIER2);
+                    newpowerup.transform.position = new Vector3(0, 0.8f, 100f);
                 }
                 if(loaded){
                     Instantiate(blocks[r]);

@@ -102,10 +102,10 @@ public class sounds : MonoBehaviour
         source.PlayOneShot(s_udar, 1f);
     }
     public void powerupSound(){
-        source.PlayOneShot(s_podschet, 1f);
+        source.PlayOneShot(s_powerup, 1f);
     }
     public void podschetSound(){
-        source.PlayOneShot(s_powerup, podschetvolume);
+        source.PlayOneShot(s_podschet, podschetvolume);
     }
     public void shotSound(){
         source.PlayOneShot(s_shot, 1f);

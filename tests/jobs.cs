@@ -23,7 +23,7 @@ public class jobs
 	public void a_run_scrolls_the_world_toward_the_player_and_counts_the_score()
 	{
 		game.start();
-		game.@do("tap START", "wait 5");
+		game.@do("wait 330", "tap START", "wait 5");
 		Assert.False(game.find("camera1").activeSelf);
 		Assert.NotEqual(Quaternion.identity, game.find("camera2").transform.rotation);
 		Assert.True(game.find("playthemeobj").GetComponent<AudioSource>().isPlaying);
@@ -91,6 +91,11 @@ public class jobs
 		Assert.True(game.find("fightch1").activeSelf);
 		Assert.Equal(97, playergo.hp);
 		Assert.Equal(0.97f, game.fill("bar"), 3);
+		scene.enemy.fighter_right();
+		var thrown = Engine.objects.FindLast(o => o.name == "brain");
+		scene.enemy.fighter_right();
+		game.@do("wait 1");
+		Assert.DoesNotContain(thrown, Engine.objects);
 		game.@do("tap attack", "tap attack");
 		Assert.Equal(0.6f, game.fill("fbar"), 3);
 		Assert.Equal("fight_1l", game.find("fightch1l").GetComponent<Animator>().state);
@@ -104,7 +109,8 @@ public class jobs
 	{
 		game.start("level=1");
 		game.crash();
-		game.@do("tap attack", "tap attack", "tap attack", "tap attack", "tap attack", "wait 4");
+		game.@do("tap attack", "tap attack", "tap attack", "tap attack", "tap attack");
+		Assert.Contains("sound s_podschet", game.heard("wait 4"));
 		Assert.True(game.find("TOMENU").activeSelf);
 		Assert.Equal(5, playergo.money);
 		Assert.Equal(playergo.score + 1, playergo.xp);
@@ -183,7 +189,7 @@ public class jobs
 		game.start("magnetlevel=1");
 		game.@do("tap START");
 		game.place(scene.player.MAGNET, 0, 1.5f, -50.5f);
-		game.@do("wait 0.1");
+		Assert.Contains("sound s_powerup", game.heard("wait 0.1"));
 		Assert.True(playergo.MAGNETb);
 		game.place(scene.player.blocks[10], -3.7f, 1.5f, -39);
 		game.@do("wait 2");

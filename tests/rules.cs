@@ -70,6 +70,8 @@ public class rules
 		Assert.Equal(1, playergo.lives);
 		Assert.True(playergo.start);
 		Assert.DoesNotContain(block, Engine.objects);
+		game.@do("tap PAUSE", "tap CONTINUE");
+		Assert.Equal(1, playergo.lives);
 		// A block reaching the player half a second after the hit passes through.
 		game.place(scene.player.blocks[4], 0, 1.5f, -44);
 		game.@do("wait 1");
@@ -115,12 +117,12 @@ public class rules
 
 		game.start("level=1");
 		game.crash();
-		playergo.score = 120;
+		playergo.score = 0;
 		playergo.hp = 3;
 		game.@do("wait 3");
 		Assert.False(playergo.fight);
 		game.@do("wait 6");
-		Assert.Equal(2, playergo.money);
+		Assert.Equal(0, playergo.money);
 		Assert.False(game.find("FIGHTBONUStxt").activeSelf);
 		Assert.True(game.find("TOMENU").activeSelf);
 	}
@@ -155,6 +157,8 @@ public class rules
 		game.@do("tap previous", "tap previous", "tap select");
 		Assert.Equal(2, characters.selectedcharecter);
 		Assert.Equal(19999, playergo.money);
+		game.@do("tap MENUfromSHOP", "tap START", "tap PAUSE", "tap MENUfromPAUSE");
+		Assert.Equal(2, characters.selectedcharecter);
 	}
 
 	[Fact]
@@ -224,6 +228,11 @@ public class rules
 		game.@do("wait 0.02", "tap fire", "wait 0.1");
 		Assert.DoesNotContain(behind, Engine.objects);
 		Assert.Contains(Engine.objects, o => o.name == "laser");
+		// A second firing runs one laser loop, not the first one's too.
+		game.@do("wait 6");
+		game.find("ability3").GetComponent<Image>().fillAmount = 1;
+		game.@do("wait 0.02", "tap fire", "wait 0.1");
+		Assert.Equal(6, Engine.objects.FindAll(o => o.name == "laser").Count);
 
 		game.start();
 		game.@do("tap START");
