@@ -183,13 +183,11 @@ public class abilities : MonoBehaviour
             // The second is placed 0.05 further along x.
             if (ab2b == true && ready)
             {
-                newab2 = (GameObject)Instantiate(ab2[0]);
-                Vector3 temp = new Vector3(eye1.transform.position.x, 0, 0);
-                newab2.transform.position += temp;
+                newab2 = Instantiate(ab2[0]);
+                newab2.transform.position += new Vector3(eye1.transform.position.x, 0, 0);
 
-                newab3 = (GameObject)Instantiate(ab2[1]);
-                Vector3 temp2 = new Vector3(eye1.transform.position.x + 0.05f, 0, 0);
-                newab3.transform.position += temp2;
+                newab3 = Instantiate(ab2[1]);
+                newab3.transform.position += new Vector3(eye1.transform.position.x + 0.05f, 0, 0);
 
                 sounds.lasersoundb = true;
             }
