@@ -19,8 +19,7 @@ public class fall : MonoBehaviour {
 		// Moves 0.3 along z every frame, even before the game starts, so its speed depends on
 		// frame rate.
 		if (this.gameObject.tag == "fight") {
-			Vector3 updown = new Vector3(0,0,0.3f);
-			this.transform.position = this.transform.position + updown;
+			this.transform.position = this.transform.position + new Vector3(0,0,0.3f);
 		}
 
 		if (playergo.start) {
@@ -53,8 +52,7 @@ public class fall : MonoBehaviour {
 								this.gameObject.GetComponent<fall>().enabled = false;
 							}else
 							{
-								Vector3 updown = new Vector3(0,0,0.3f);
-								this.transform.position = this.transform.position + updown;
+								this.transform.position = this.transform.position + new Vector3(0,0,0.3f);
 							}
 						} else if(this.gameObject.tag == "powerup") {
 							// Powerups are never destroyed here.

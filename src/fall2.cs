@@ -12,8 +12,7 @@ public class fall2 : MonoBehaviour {
 	void Update () {
 
 
-			Vector3 updown = new Vector3(0,0,0.3f);
-			this.transform.position = this.transform.position + updown;
+			this.transform.position = this.transform.position + new Vector3(0,0,0.3f);
 		
 		// Leaving past z 15 also clears abilities.ab2b.
 		if (this.transform.position.z>15) {
