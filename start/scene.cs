@@ -54,7 +54,7 @@ public static class scene
 		levelbar.gameObject.AddComponent<exprerience>().leveltxt = levelbar;
 		var gauges = new GameObject[4];
 		var chs = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < chs.Length; i++)
 		{
 			var gauge = image("ability" + (i + 1), null, false);
 			gauge.fillAmount = 0;
@@ -75,7 +75,7 @@ public static class scene
 		var zombies = make("zombies", null, false);
 		zombies.AddComponent<zombies>();
 		var blocks = new GameObject[25];
-		for (int r = 0; r < 25; r++)
+		for (int r = 0; r < blocks.Length; r++)
 		{
 			// Indices 0 to 8 are obstacles in cells 1 to 9 of control's grid; the rest are coins across the same cells.
 			var cell = new Vector3((r % 9 / 3 - 1) * 3.7f, r % 3 + 0.5f, 100);
@@ -119,7 +119,7 @@ public static class scene
 		shop.price = text("price", CHARACTERS, true);
 		shop.ab = new GameObject[4];
 		shop.ch = new RectTransform[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < shop.ch.Length; i++)
 		{
 			shop.ab[i] = text("chability" + (i + 1), CHARACTERS, false).gameObject;
 			shop.ch[i] = (RectTransform)ui("card" + (i + 1), CHARACTERS, true).transform;
@@ -133,7 +133,7 @@ public static class scene
 		var ability = make("abilities", null, true).AddComponent<abilities>();
 		ability.ab = gauges;
 		ability.ab1 = new GameObject[2];
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < ability.ab1.Length; i++)
 		{
 			ability.ab1[i] = make("abilityhand" + (i + 1), null, false);
 			ability.ab1[i].tag = "Ability";
@@ -141,7 +141,7 @@ public static class scene
 			ability.ab1[i].AddComponent<fall>().enabled = false;
 		}
 		ability.ab2 = new GameObject[2];
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < ability.ab2.Length; i++)
 		{
 			ability.ab2[i] = Engine.Prefab("laser");
 			ability.ab2[i].transform.position = new Vector3(0, 1.7f, -50);
@@ -174,7 +174,7 @@ public static class scene
 		fight.hands = make("fighthands", null, false);
 		fight.chs = new GameObject[4];
 		var anims = new Animator[8];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < fight.chs.Length; i++)
 		{
 			fight.chs[i] = make("fightch" + (i + 1), null, false);
 			anims[2 * i] = make("fightch" + (i + 1) + "r", fight.chs[i], true).AddComponent<Animator>();
